@@ -101,6 +101,17 @@ public class Tests {
 	}
 
 	[Fact]
+	public void pollutionDesBatimentsPosesDansLeTour () {
+		var d = jeu ();
+		Lecteur.executer ("choisir 0");
+		Lecteur.executer ("clic 2 3");
+		Lecteur.executer ("appuyer 1.5");
+		Assert.Equal (0.05 - 0.01 + 0.1, d.temperature, 6);
+		Lecteur.executer ("appuyer 1.5");
+		Assert.Equal (0.14 - 0.01 + 0.1, d.temperature, 6);
+	}
+
+	[Fact]
 	public void joueurBougeEtCameraSuit () {
 		jeu ();
 		Lecteur.executer ("bouger 1 0 1");

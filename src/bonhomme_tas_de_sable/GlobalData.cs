@@ -79,12 +79,12 @@ public class GlobalData : MonoBehaviour {
 	public void tourSuivant () {
 		//récup données constructions
 		double[] list = GetComponent<BatimentCreator> ().getValeursConstructions ();
-		GetComponent<BatimentCreator> ().resetValeursConstructions ();
 
 		//assigner aux variables
 		ressources -= (int)list [0];
 		budget -= (int)list [1];
 		temperature += list [2]; //pollution
+		GetComponent<BatimentCreator> ().resetValeursConstructions ();
 
 		//maj data (contenu dans le prefab pisladé) batiments parcourus
 		foreach (BuildingData bat in listeConst.GetComponentsInChildren<BuildingData> ()) {
