@@ -28,7 +28,7 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		// les objets de la scène chargée
-		public static List<GameObject> scene = new List<GameObject> ();
+		internal static List<GameObject> scene = new List<GameObject> ();
 		internal List<Component> composants = new List<Component> ();
 		public Transform transform;
 		public bool activeSelf { get; private set; } = true;
