@@ -116,7 +116,7 @@ public class Tests {
 		jeu ();
 		Lecteur.executer ("bouger 1 0 1");
 		Lecteur.executer ("attendre 0.1");
-		Assert.Equal (0.2f, Lecteur.joueur.position.x, 3);
+		Assert.Equal (2f, Lecteur.joueur.position.x, 3);
 		Assert.Equal (Lecteur.joueur.position + new Vector3 (0, 5, -7), Lecteur.camera.position);
 	}
 }

@@ -10,6 +10,6 @@ public class movement : MonoBehaviour {
 
   // Update is called once per frame
   void Update() {
-    GetComponent<Rigidbody>().velocity = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical")) * vitesse * Time.deltaTime;
+    GetComponent<Rigidbody>().velocity = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical")) * vitesse;
   }
 }
