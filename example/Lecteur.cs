@@ -99,32 +99,32 @@ public static class Lecteur {
 	}
 
 	public static void executer (string ligne) {
-		string[] a = ligne.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-		float f (int i) => float.Parse (a [i], CultureInfo.InvariantCulture);
-		switch (a.FirstOrDefault ()) {
-			case "attendre": attendre (f (1)); break;
-			case "scene": menu.changeSceneOnClick (a [1]); break;
+		string[] mots = ligne.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		float nombre (int i) => float.Parse (mots [i], CultureInfo.InvariantCulture);
+		switch (mots.FirstOrDefault ()) {
+			case "attendre": attendre (nombre (1)); break;
+			case "scene": menu.changeSceneOnClick (mots [1]); break;
 			case "quitter": menu.exitGame (); break;
-			case "panel": typeof (Toggle_Panel_Construction).GetMethod (a [1] == "Exit" ? "TogglingPanelExit" : "TogglingPanelConstruction" + a [1]).Invoke (panels, new object[] { true }); break;
-			case "choisir": createur.selectBatiment (prefabs [(int)f (1)]); break;
-			case "poser": createur.createBat (prefabs [(int)f (1)]); break;
+			case "panel": typeof (Toggle_Panel_Construction).GetMethod (mots [1] == "Exit" ? "TogglingPanelExit" : "TogglingPanelConstruction" + mots [1]).Invoke (panels, new object[] { true }); break;
+			case "choisir": createur.selectBatiment (prefabs [(int)nombre (1)]); break;
+			case "poser": createur.createBat (prefabs [(int)nombre (1)]); break;
 			case "clic":
-				Input.mousePosition = new Vector3 (f (1), f (2), 0);
+				Input.mousePosition = new Vector3 (nombre (1), nombre (2), 0);
 				Input.buttonsDown.Add ("Fire1");
 				MonoBehaviour.frame (0.1f);
 				break;
 			case "appuyer":
 				bouton.isPointerDown = true;
-				attendre (f (1));
+				attendre (nombre (1));
 				bouton.isPointerDown = false;
 				do {
 					MonoBehaviour.frame (0.1f);
 				} while (data.fillButton.fillAmount > 0);
 				break;
 			case "bouger":
-				Input.axes ["Horizontal"] = f (1);
-				Input.axes ["Vertical"] = f (2);
-				attendre (f (3));
+				Input.axes ["Horizontal"] = nombre (1);
+				Input.axes ["Vertical"] = nombre (2);
+				attendre (nombre (3));
 				Input.axes.Clear ();
 				break;
 			default: Console.WriteLine ("Commande inconnue : " + ligne); break;
